@@ -32,6 +32,7 @@ public class PauseController_Script : MonoBehaviour {
 		    if (Input.GetKeyUp(KeyCode.Escape))
             {
                 paused = true;
+                PlayerCar_Script.disableControls = true;
             }
 	}
 	
