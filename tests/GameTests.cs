@@ -15,11 +15,12 @@ using Xunit;
 public class GameTests : IDisposable
 {
 	readonly StringWriter output = new StringWriter();
+	readonly string folder = Directory.CreateTempSubdirectory().FullName;
 
 	public GameTests()
 	{
 		Engine.Reset();
-		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Application.persistentDataPath = folder;
 		Advertisement.ready = HZInterstitialAd.available = false;
 		Console.SetOut(output);
 		Scenes.Register();
@@ -29,7 +30,7 @@ public class GameTests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Directory.Delete(Application.persistentDataPath, true);
+		Directory.Delete(folder, true);
 	}
 
 	static void Frames(int n)
@@ -386,19 +387,18 @@ public class GameTests : IDisposable
 	[Fact]
 	public void ProgressAndSettingsSurviveANewRunOfTheStartProgram()
 	{
-		string home = Application.persistentDataPath;
-		string first = Run(home, "frames 2\nclick toggle\n" + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "level1.txt")) + "click btnNext\nframes 2\n");
+		string first = Run(folder, "frames 2\nclick toggle\n" + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "level1.txt")) + "click btnNext\nframes 2\n");
 		Assert.Contains("Scene: GameOverScene", first);
 		Assert.Contains("Label \"COMPLETE\"", first);
 		Assert.Contains("Label \"100 / 100\"", first);
 		Assert.Equal(3, first.Split('\n').Count(l => l.Contains("btnStar") && l.EndsWith("True")));
 
-		string second = Run(home, "frames 1\nshow\nclick btnPlayGame\nframes 2\nshow\n");
+		string second = Run(folder, "frames 1\nshow\nclick btnPlayGame\nframes 2\nshow\n");
 		Assert.Contains(second.Split('\n'), l => l.Contains("Toggle") && l.EndsWith("False"));
 		Assert.Contains("Label \"3 / 3\"", second);
 		Assert.Contains("Button \"2\" btnLevel", second);
 		Assert.DoesNotContain("Audio: play", second);
-		Application.persistentDataPath = Path.Combine(home, "DeliveryCar");
+		Application.persistentDataPath = Path.Combine(folder, "DeliveryCar");
 		Assert.Equal(2, SettingsGame.GetGameLevel());
 	}
 
