@@ -579,16 +579,25 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Whole numbers by key, kept in a file in persistentDataPath.
+	/// Whole numbers by key, kept in a file in persistentDataPath: read once for each folder, written
+	/// on each change.
 	/// </summary>
 	public static class PlayerPrefs
 	{
+		static string loadedFrom;
+		static Dictionary<string, int> values;
+
 		static string FilePath() { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); }
 
 		static Dictionary<string, int> Load()
 		{
-			return !File.Exists(FilePath()) ? new Dictionary<string, int>()
-				: File.ReadAllLines(FilePath()).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			if (loadedFrom != FilePath())
+			{
+				loadedFrom = FilePath();
+				values = !File.Exists(loadedFrom) ? new Dictionary<string, int>()
+					: File.ReadAllLines(loadedFrom).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			}
+			return values;
 		}
 
 		public static int GetInt(string key, int defaultValue = 0)
@@ -599,9 +608,8 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			Dictionary<string, int> values = Load();
-			values[key] = value;
-			File.WriteAllLines(FilePath(), values.Select(p => p.Key + "=" + p.Value));
+			Load()[key] = value;
+			File.WriteAllLines(loadedFrom, values.Select(p => p.Key + "=" + p.Value));
 		}
 	}
 
