@@ -43,28 +43,28 @@ public class CameraSmoothFollow_Script : MonoBehaviour {
                 position.x = 1313.83f;
                 position.z = 820.957f;
                 this.gameObject.transform.position = position;
-                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.rotation.x, 109, this.gameObject.transform.rotation.z));
+                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.eulerAngles.x, 109, this.gameObject.transform.eulerAngles.z));
                 break;
             case 2:
                 position = this.gameObject.transform.position;
                 position.x = 212.2064f;
                 position.z = 349.0016f;
                 this.gameObject.transform.position = position;
-                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.rotation.x, 105.29f, this.gameObject.transform.rotation.z));
+                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.eulerAngles.x, 105.29f, this.gameObject.transform.eulerAngles.z));
                 break;
             case 3:
                 position = this.gameObject.transform.position;
                 position.x = 1202.724f;
                 position.z = 361.8909f;
                 this.gameObject.transform.position = position;
-                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.rotation.x, 147.91f, this.gameObject.transform.rotation.z));
+                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.eulerAngles.x, 147.91f, this.gameObject.transform.eulerAngles.z));
                 break;
             case 4:
                 position = this.gameObject.transform.position;
                 position.x = 872.7815f;
                 position.z = 783.1175f;
                 this.gameObject.transform.position = position;
-                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.rotation.x, 228.9475f, this.gameObject.transform.rotation.z));
+                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.eulerAngles.x, 228.9475f, this.gameObject.transform.eulerAngles.z));
                 break;
             case 5:
                 position = this.gameObject.transform.position;
@@ -72,7 +72,7 @@ public class CameraSmoothFollow_Script : MonoBehaviour {
                 // on z, rather than to a fixed spot.
                 position.z = this.gameObject.transform.position.z - 25;
                 this.gameObject.transform.position = position;
-                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.rotation.x, 180, this.gameObject.transform.rotation.z));
+                this.gameObject.transform.rotation = Quaternion.Euler(new Vector3(this.gameObject.transform.eulerAngles.x, 180, this.gameObject.transform.eulerAngles.z));
                 break;
             default:
                 print("----- should not run -----");

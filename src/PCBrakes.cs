@@ -21,8 +21,7 @@ public class PCBrakes : MonoBehaviour {
         else
             texBrake.transform.gameObject.SetActive(false);
 
-        // Each touch overwrites the state, so only the last touch in the list decides it. A second
-        // finger elsewhere clears a press.
+        // The pedal stays pressed while any touch is on it, whatever the other fingers touch.
         if (Input.touches.Length > 0)
         {
             // For each of the touch inputs
@@ -33,6 +32,7 @@ public class PCBrakes : MonoBehaviour {
                     // texB[1] is the pressed image and texB[0] is the released one.
                     texBrake.texture = texB[1];
 					brakesApplied = true;
+					break;
                 }
                 else
                 {

@@ -22,8 +22,7 @@ public class PCRace: MonoBehaviour {
 		else
 			texRace.transform.gameObject.SetActive(false);
         
-        // Each touch overwrites the state, so only the last touch decides it. Holding this pedal
-        // with a second finger elsewhere reads as released.
+        // The pedal stays pressed while any touch is on it, whatever the other fingers touch.
         if (Input.touches.Length > 0)
         {
             // For each of the touch inputs
@@ -34,6 +33,7 @@ public class PCRace: MonoBehaviour {
                     // texRc[1] is the pressed image and texRc[0] is the released one.
                     texRace.texture = texRc[1];
 					raceApplied = true;
+					break;
                 }
                 else
                 {

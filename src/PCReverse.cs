@@ -23,8 +23,7 @@ public class PCReverse : MonoBehaviour {
 			texReverse.transform.gameObject.SetActive(false);
         
         
-        // Each touch overwrites the state, so the last touch in the list decides whether reverse
-        // is applied.
+        // The pedal stays pressed while any touch is on it, whatever the other fingers touch.
         if (Input.touches.Length > 0)
         {
             // For each of the touch inputs
@@ -35,6 +34,7 @@ public class PCReverse : MonoBehaviour {
                     // texRv[1] is the pressed image and texRv[0] is the released one.
                     texReverse.texture = texRv[1];
 					reverseApplied = true;
+					break;
                 }
                 else
                 {

@@ -486,16 +486,17 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void LastTouchDecidesEachPedal()
+	public void EachPedalStaysPressedWhileAnotherFingerTouches()
 	{
 		Play(1);
-		Hold("RacePedal", "BrakePedal");
-		Frames(1);
-		Assert.False(PCRace.raceApplied);
-		Assert.True(PCBrakes.brakesApplied);
-		Hold("BrakePedal", "RacePedal");
+		Hold("RacePedal", "BrakePedal", "ReversePedal");
 		Frames(1);
 		Assert.True(PCRace.raceApplied);
+		Assert.True(PCBrakes.brakesApplied);
+		Assert.True(PCReverse.reverseApplied);
+		Hold("ReversePedal", "RacePedal");
+		Frames(1);
+		Assert.True(PCReverse.reverseApplied);
 		Assert.False(PCBrakes.brakesApplied);
 	}
 
