@@ -11,11 +11,16 @@ public class SelectLevel : MonoBehaviour
 	
 	private ManagerSound mySoundManager;
 	private SettingsGame eObject;
+	// The stars of each unlocked level, read from the save file once when the screen opens.
+	private int[] levelStars;
 	
 	void Start()
 	{
 		mySoundManager = (ManagerSound)FindObjectOfType(typeof(ManagerSound));
 		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		levelStars = new int[SettingsGame.GetGameLevelsUnlocked()];
+		for(int level = 1; level <= levelStars.Length; level++)
+			levelStars[level-1] = ReadWriteFile.GetTextOfLineNumber(level);
 	}
 	
 	void OnGUI()
@@ -27,9 +32,9 @@ public class SelectLevel : MonoBehaviour
 		for(int level = 1; level <= 30; level++)
 		{
 			Rect rect = new Rect(Screen.width/8 + ((level-1)%6)*Screen.width/8, Screen.height/10 + ((level-1)/6)*Screen.height/6, Screen.width/10, Screen.height/10);
-			if(level <= SettingsGame.GetGameLevelsUnlocked())
+			if(level <= levelStars.Length)
 			{
-				GUI.Label(new Rect(rect.x, rect.y+rect.height, rect.width, Screen.height/20), ReadWriteFile.GetTextOfLineNumber(level)+" / 3", GUI.skin.GetStyle("NormalTextFont"));
+				GUI.Label(new Rect(rect.x, rect.y+rect.height, rect.width, Screen.height/20), levelStars[level-1]+" / 3", GUI.skin.GetStyle("NormalTextFont"));
 				if(GUI.Button(rect, level.ToString(), GUI.skin.GetStyle("btnLevel")))
 				{
 					mySoundManager.SendMessage("BtnClickSoundPlay");
