@@ -78,12 +78,12 @@ public class GameFinish_Script : MonoBehaviour {
 		
 		// The package share is worth up to 50 points, the time share up to 25, and the collision
 		// count, which starts at 25, is added as is.
-		float hurdlePoint = (PlayerCar_Script.packageBarWidth/500) * 50;
+		float packagePoint = (PlayerCar_Script.packageBarWidth/500) * 50;
 		float timePoint = (Timer_Script.timeLimit/timeLimit) * 25;
 		
-		print ("Performance Package-50: " + hurdlePoint + "  Time-25: " + timePoint + "  HurdleCount-25: " + PlayerCar_Script.countHurdleCollision);
+		print ("Performance Package-50: " + packagePoint + "  Time-25: " + timePoint + "  HurdleCount-25: " + PlayerCar_Script.countHurdleCollision);
 		
-		int intPerformance =  (int)(hurdlePoint + timePoint + PlayerCar_Script.countHurdleCollision);
+		int intPerformance =  (int)(packagePoint + timePoint + PlayerCar_Script.countHurdleCollision);
 		eObject.SendMessage("SetThisLevelPerformance", intPerformance);
 		
 		// 75 or more earns 3 stars, 50 or more earns 2, and 25 or more earns 1.
