@@ -124,8 +124,7 @@ public class GameOver : MonoBehaviour
 	void StarsOnThisPerformance(int stars)
 	{
 		//The height determines "toggle position" and width determines "toggle size".
-		int startCount = stars;
-		if (startCount == 3)
+		if (stars == 3)
 		{
 			// Screens taller than 868 pixels put the stars a little lower (height/1.55 against
 			// height/1.6).
@@ -144,7 +143,7 @@ public class GameOver : MonoBehaviour
 			GUI.Toggle(new Rect(Screen.width/2.25f+Screen.width/9.5f,Screen.height/1.6f,Screen.width/10,Screen.width/10),true, "",GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if(startCount == 2)
+		else if(stars == 2)
 		{
 			if(Screen.height>868)
 			{
@@ -159,7 +158,7 @@ public class GameOver : MonoBehaviour
 			GUI.Toggle(new Rect(Screen.width/2.25f+Screen.width/9.5f,Screen.height/1.6f,Screen.width/10,Screen.width/10),false, "",GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if(startCount == 1)
+		else if(stars == 1)
 		{
 			if(Screen.height>868)  //for android note3 physical resulation
 			{
@@ -174,7 +173,7 @@ public class GameOver : MonoBehaviour
 			GUI.Toggle(new Rect(Screen.width/2.25f+Screen.width/9.5f,Screen.height/1.6f,Screen.width/10,Screen.width/10),false, "",GUI.skin.GetStyle("btnStar"));
 			}
 		}
-		else if(startCount == 0)
+		else if(stars == 0)
 		{ 
 			if(Screen.height>868)
 			{
