@@ -13,11 +13,11 @@ public class LoadingScript : MonoBehaviour
 	{
 		//Wait a while
 		Time.timeScale = 1;
-		GameObject obj = (GameObject)Instantiate(adGameObject);
+		Instantiate(adGameObject);
 		yield return new WaitForSeconds(1.0f);
 
 		print ("LoadingScene yield wait End");
-		AsyncOperation async = Application.LoadLevelAsync("GamePlayScene");
+		Application.LoadLevelAsync("GamePlayScene");
 	}
 
 }//END CLASS
